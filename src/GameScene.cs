@@ -751,6 +751,8 @@ public class GameScene : MonoBehaviour
         m_scriptBird.SetMaxFlight(3.0f);
 
         m_scriptBird.m_currentState = MTCHAR_STATES.SWOOPUP;
+
+        SpawnEnemyQuick();
     }
 
     public void ChangeMode()
@@ -989,6 +991,8 @@ public class GameScene : MonoBehaviour
         float x = 1.0f;
         GameObject _eagle;
         _eagle = ZObjectMgr.Instance.Spawn2D(m_prefabBird.name, m_rootSpawnLocation.transform.position);
+        _eagle.GetComponent<Bird>().SetHP(m_currentLevel);
+        _eagle.GetComponent<Bird>().Reset();
         x = 0.9f;
         float scale = 1.0f;
 
@@ -1044,8 +1048,6 @@ public class GameScene : MonoBehaviour
 
         _eagle.transform.localEulerAngles = Vector3.zero;
         _eagle.transform.localScale = new Vector3(scale, scale, scale);
-        _eagle.GetComponent<Bird>().SetHP(m_currentLevel);
-        _eagle.GetComponent<Bird>().Reset();
         _eagle.GetComponent<Bird>().SetChant(m_currentBird);
 
         m_listBirds.Add(_eagle);

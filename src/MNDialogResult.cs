@@ -1,0 +1,5 @@
+public enum MNDialogResult
+{
+    YES,
+    NO,
+};
