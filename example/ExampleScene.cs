@@ -4,8 +4,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Builds the game's scene as the engine would load it, with blank placeholder art and sounds.
-/// The screen is 20 units high: the archer stands low in the middle, eagles come from the right
-/// and leave by the left edge, fallen birds land on the floor below.
+/// The screen is 20 units high and 12 wide: the archer stands low in the middle, eagles come from
+/// off the right side and are lost at the edge off the left, fallen birds land on the floor below.
 /// </summary>
 public static class ExampleScene
 {
@@ -32,7 +32,7 @@ public static class ExampleScene
         Resources.Add(scene.m_prefabArrow);
 
         scene.m_rootStartingPoint = Make("StartingPoint", 0, -12);
-        scene.m_rootSpawnLocation = Make("SpawnLocation", 8, 4);
+        scene.m_rootSpawnLocation = Make("SpawnLocation", 10, 4);
         scene.m_objectCharHead = Make("ArcherHead", 0, -9);
         scene.m_objectArrowMock = Make("ArrowMock", 0, 0, scene.m_objectCharHead);
         scene.m_objectHitBow = Make("Bow", 0.5f, -9);
@@ -78,7 +78,7 @@ public static class ExampleScene
             field.SetValue(scene, new AudioClip(field.Name.Substring("m_audio".Length)));
         }
 
-        Checker<BirdChecker>("Edge", -8, 3, new Vector2(1, 30));
+        Checker<BirdChecker>("Edge", -10, 3, new Vector2(1, 30));
         Checker<DieChecker>("Floor", 0, -16, new Vector2(40, 1));
 
         GameObject cake = Make("Cake", 6, -10);
