@@ -10,11 +10,10 @@ namespace UnityEngine
     {
         public Vector2 velocity;
         public float gravityScale = 1;
-        public float angularVelocity;
         public bool isKinematic;
         public bool freezeRotation;
         private Vector2 m_force;
-        private float m_torque;
+        private float m_torque, m_angularVelocity;
 
         // A force acts over the next step, on a body of mass 1.
         public void AddForce(Vector2 force) { m_force = m_force + force; }
@@ -28,8 +27,8 @@ namespace UnityEngine
                 transform.position += (Vector3)(velocity * dt);
                 if (!freezeRotation)
                 {
-                    angularVelocity += m_torque * Mathf.Rad2Deg * dt;
-                    transform.eulerAngles += new Vector3(0, 0, angularVelocity * dt);
+                    m_angularVelocity += m_torque * Mathf.Rad2Deg * dt;
+                    transform.eulerAngles += new Vector3(0, 0, m_angularVelocity * dt);
                 }
             }
             m_force = Vector2.zero;

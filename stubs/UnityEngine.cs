@@ -276,7 +276,7 @@ namespace UnityEngine
             set { localEulerAngles = m_parent == null ? value : value - m_parent.eulerAngles; }
         }
 
-        public Vector3 lossyScale
+        internal Vector3 lossyScale
         {
             get { return m_parent == null ? m_localScale : Multiply(m_parent.lossyScale, m_localScale); }
         }

@@ -163,6 +163,23 @@ public class GameTests
     }
 
     [Fact]
+    public void PastLevelThreeEveryFifthLossPlaysAVideo()
+    {
+        using (Played played = new Played())
+        {
+            PlayerPrefs.SetInt("Level", 4);
+            played.Do("ChangeMode", "ChangeMode", "ChangeMode");
+            for (int loss = 1; loss <= 5; loss++)
+            {
+                played.Do("Play");
+                Assert.True(played.WaitFor("Taunt", 10));
+                Assert.Equal(loss == 5, played.Printed.Contains("[ad] video video shown"));
+                played.Do("wait 2");
+            }
+        }
+    }
+
+    [Fact]
     public void AFallenEagleIsHiddenAndTheRoundGoesOn()
     {
         using (Played played = new Played())
