@@ -2,7 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Pools copies of prefabs by name. Hidden copies are free; Spawn2D makes a new one when none is.
+/// Pools copies of prefabs by name. Hidden copies are free; Spawn2D shows one still at the position,
+/// or makes a new one when none is free.
 /// </summary>
 public class ZObjectMgr : ZSingleton<ZObjectMgr>
 {
