@@ -125,8 +125,9 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            bool wasActive = m_active;
             m_active = value;
-            if (value)
+            if (value && !wasActive)
                 Engine.AwakeAll();
         }
 
