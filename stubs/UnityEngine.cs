@@ -43,7 +43,7 @@ namespace UnityEngine
         public static GameObject Instantiate(GameObject original)
         {
             Dictionary<object, object> copies = new Dictionary<object, object>();
-            GameObject copy = Copy(original, copies);
+            GameObject copy = Copy(original, null, copies);
             foreach (Component c in copies.Values.OfType<Component>().Where(c => !(c is Transform)))
             {
                 foreach (FieldInfo field in Engine.ScriptFields(c.GetType()))
@@ -65,11 +65,12 @@ namespace UnityEngine
             return copy;
         }
 
-        private static GameObject Copy(GameObject original, Dictionary<object, object> copies)
+        private static GameObject Copy(GameObject original, Transform parent, Dictionary<object, object> copies)
         {
             GameObject go = new GameObject(original.name) { m_active = original.m_active, tag = original.tag, layer = original.layer };
             copies[original] = go;
             copies[original.transform] = go.transform;
+            go.transform.parent = parent;
             go.transform.localPosition = original.transform.localPosition;
             go.transform.localEulerAngles = original.transform.localEulerAngles;
             go.transform.localScale = original.transform.localScale;
@@ -87,14 +88,7 @@ namespace UnityEngine
                 copies[c] = copy;
             }
             foreach (Transform child in original.transform.m_children)
-            {
-                Transform part = Copy(child.gameObject, copies).transform;
-                Vector3 p = part.localPosition, e = part.localEulerAngles, s = part.localScale;
-                part.parent = go.transform;
-                part.localPosition = p;
-                part.localEulerAngles = e;
-                part.localScale = s;
-            }
+                Copy(child.gameObject, go.transform, copies);
             return go;
         }
     }
