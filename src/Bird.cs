@@ -40,9 +40,10 @@ public class Bird : MonoBehaviour
 				m_particleBlood.Emit(100);
 				GameScene.instance.Score(1);
 				
-				// HitRoutine reads m_objectArrow, which is assigned just below. The 0.03 s delay
-				// means it attaches this arrow.
-				LeanTween.delayedCall(0.03f, HitRoutine);
+				// HitRoutine is handed this arrow, so two hits within its 0.03 s delay attach
+				// each their own.
+				GameObject arrow = coll.gameObject;
+				LeanTween.delayedCall(0.03f, () => HitRoutine(arrow));
 				GameScene.instance.Hit(transform.position);
 				m_objectArrow = (GameObject) coll.gameObject;
 				
@@ -88,11 +89,13 @@ public class Bird : MonoBehaviour
 				}
 		
 						
-				// At zero or below the bird enters DIE. Update leaves DIE alone, so gravity and
-				// the forces below move it.
+				// At zero or below the bird enters DIE and is no longer alive, so arrows and
+				// border checkers pass it by. Update leaves DIE alone, so gravity and the forces
+				// below move it.
 				currenthp -= 1;
 				if (currenthp <= 0)
 				{
+                    m_isAlive = false;
                     m_objectShadow.SetActive(false);
                     m_textChant.text = string.Empty;
                     m_currentState = MTCHAR_STATES.DIE;
@@ -124,17 +127,17 @@ public class Bird : MonoBehaviour
 	/// longer triggers or falls. It is listed so Reset can release it. An arrow destroyed during
 	/// the delay is skipped by the Unity null check.
 	/// </summary>
-	void HitRoutine()
+	void HitRoutine(GameObject arrow)
 	{
-		if (m_objectArrow)
+		if (arrow)
 		{
-			m_objectArrow.transform.parent = transform;
-			m_objectArrow.GetComponent<BoxCollider2D>().enabled = false;
-			m_objectArrow.transform.localScale = new Vector3(0.8f,0.8f,0.8f);
-			m_objectArrow.GetComponent<Rigidbody2D>().isKinematic = true;
-			m_objectArrow.transform.localPosition = Vector3.zero;
-			m_objectArrow.transform.localEulerAngles = new Vector3(0,0,Random.Range(0,360));
-			m_listArrows.Add(m_objectArrow);
+			arrow.transform.parent = transform;
+			arrow.GetComponent<BoxCollider2D>().enabled = false;
+			arrow.transform.localScale = new Vector3(0.8f,0.8f,0.8f);
+			arrow.GetComponent<Rigidbody2D>().isKinematic = true;
+			arrow.transform.localPosition = Vector3.zero;
+			arrow.transform.localEulerAngles = new Vector3(0,0,Random.Range(0,360));
+			m_listArrows.Add(arrow);
 
 		}	
 	}

@@ -808,6 +808,7 @@ public class GameScene : MonoBehaviour
 
         m_screenshotPath = Application.persistentDataPath + "/" + ScreenshotName;
 
+        System.IO.File.Delete(m_screenshotPath);
         Application.CaptureScreenshot(ScreenshotName);
 
         StartCoroutine("ScreenshotWriteCheck");

@@ -430,11 +430,22 @@ namespace UnityEngine
 
         public static void OpenURL(string url) { Debug.Log("[open] " + url); }
 
-        // Writes a blank placeholder image: there is no renderer.
+        private static string s_screenshot;
+
+        // The image is written at the end of the frame, once it is drawn.
         public static void CaptureScreenshot(string filename)
         {
-            File.WriteAllBytes(Path.Combine(persistentDataPath, filename), s_blankPng);
-            Debug.Log("[screenshot] " + filename);
+            s_screenshot = filename;
+        }
+
+        // Writes a blank placeholder image: there is no renderer.
+        internal static void EndFrame()
+        {
+            if (s_screenshot == null)
+                return;
+            File.WriteAllBytes(Path.Combine(persistentDataPath, s_screenshot), s_blankPng);
+            Debug.Log("[screenshot] " + s_screenshot);
+            s_screenshot = null;
         }
     }
 
@@ -556,6 +567,7 @@ namespace UnityEngine
                     Call(script, "Update", null);
             foreach (MonoBehaviour script in Scripts())
                 script.RunCoroutines();
+            Application.EndFrame();
             Input.EndFrame();
         }
 

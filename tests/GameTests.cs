@@ -82,6 +82,12 @@ public class GameTests
             GameObject arrow = Assert.Single(bird.m_listArrows);
             Assert.Same(bird.transform, arrow.transform.parent);
 
+            bird.transform.position = new Vector3(0, -3, 0);
+            bird.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+            played.Do("down 100 170", "up 100 173", "wait 0.3");
+            Assert.Contains("Score: 1\n", played.Screen);
+            Assert.Equal(MTCHAR_STATES.DIE, bird.m_currentState);
+
             float y = bird.transform.position.y, turn = bird.transform.eulerAngles.z;
             played.Do("wait 2");
             Assert.True(bird.transform.position.y < y && bird.transform.eulerAngles.z != turn);
@@ -251,13 +257,17 @@ public class GameTests
     {
         using (Played played = new Played())
         {
-            string printed = played.Do("ShareScreenshotWithText Look at this");
             string screenshot = Path.Combine(played.m_dataPath, "archereagle_screenshot.png");
-            Assert.True(File.Exists(screenshot));
-            string share = printed.Split('\n').Single(line => line.StartsWith("[device] startActivity"));
-            Assert.Contains("android.net.Uri.parse(file://" + screenshot + ")", share);
-            Assert.Contains("EXTRA_TEXT, Look at this)", share);
-            Assert.Contains(ZGameMgr.instance.GAME_HASHTAG, share);
+            foreach (string text in new[] { "Look at this", "And at this" })
+            {
+                string printed = played.Do("ShareScreenshotWithText " + text, "wait 1");
+                Assert.True(File.Exists(screenshot));
+                string share = printed.Split('\n').Single(line => line.StartsWith("[device] startActivity"));
+                Assert.True(printed.IndexOf("[screenshot]") < printed.IndexOf(share));
+                Assert.Contains("android.net.Uri.parse(file://" + screenshot + ")", share);
+                Assert.Contains("EXTRA_TEXT, " + text + ")", share);
+                Assert.Contains(ZGameMgr.instance.GAME_HASHTAG, share);
+            }
         }
     }
 
