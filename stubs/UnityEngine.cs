@@ -415,6 +415,8 @@ namespace UnityEngine
     {
         private static readonly byte[] s_blankPng = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAAAAAA6fptVAAAACklEQVR4nGP4DwABAQEAsTj2FAAAAABJRU5ErkJggg==");
 
+        private static string s_screenshot;
+
         public static int targetFrameRate;
         public static string persistentDataPath;
 
@@ -429,8 +431,6 @@ namespace UnityEngine
         }
 
         public static void OpenURL(string url) { Debug.Log("[open] " + url); }
-
-        private static string s_screenshot;
 
         // The image is written at the end of the frame, once it is drawn.
         public static void CaptureScreenshot(string filename)
