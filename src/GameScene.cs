@@ -318,7 +318,7 @@ public class GameScene : MonoBehaviour
             return;
         }
 
-        StopCoroutine("whileTest");
+        StopCoroutine("SpawnEnemyRoutine");
 
         m_textScore.color = m_colorTextMiss;
         m_objectMiss.SetActive(true);
@@ -507,7 +507,7 @@ public class GameScene : MonoBehaviour
         m_objectSuccess.SetActive(true);
         m_objectParticle.SetActive(true);
 
-        StopCoroutine("whileTest");
+        StopCoroutine("SpawnEnemyRoutine");
 
         LeanTween.delayedCall(3.500f, SuccessRoutine);
 
@@ -696,11 +696,11 @@ public class GameScene : MonoBehaviour
             return;
         }
 
-        StartCoroutine("whileTest");
+        StartCoroutine("SpawnEnemyRoutine");
         SpawnEnemy ();
     }
 
-    private IEnumerator whileTest()
+    private IEnumerator SpawnEnemyRoutine()
     {
         while (true)
         {
