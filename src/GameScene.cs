@@ -604,7 +604,7 @@ public class GameScene : MonoBehaviour
         if (result == MNDialogResult.YES)
         {
             ShowOptions options = new ShowOptions();
-            options.resultCallback = AdCallbackhanler;
+            options.resultCallback = AdCallbackHandler;
             Advertisement.Show("rewardedVideo", options);
             
         }
@@ -614,7 +614,7 @@ public class GameScene : MonoBehaviour
         }
     }
 
-    void AdCallbackhanler(ShowResult result)
+    void AdCallbackHandler(ShowResult result)
     {
         switch (result)
         {
