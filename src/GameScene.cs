@@ -85,7 +85,7 @@ public class GameScene : MonoBehaviour
     private int           m_currentHits;
     private int           m_currentMode;
     private int           m_currentBird;
-    private float         m_currentIncentifiedAdsTime;
+    private float         m_currentIncentivizedAdsTime;
 
 
     private int rewardedSource;
@@ -190,7 +190,7 @@ public class GameScene : MonoBehaviour
         //Mode settings
         m_currentMode = PlayerPrefs.GetInt("Mode");
      
-        m_currentIncentifiedAdsTime     = (60f);
+        m_currentIncentivizedAdsTime     = 60f;
 
         m_textModes.text                = m_listModes[m_currentMode] + " MODE";
         m_textModes2.text               = m_listModes[m_currentMode] + " MODE";
@@ -266,7 +266,7 @@ public class GameScene : MonoBehaviour
                 break;
         }
 
-        m_currentIncentifiedAdsTime -= Time.deltaTime;
+        m_currentIncentivizedAdsTime -= Time.deltaTime;
     }
 
     private void LoadData()
@@ -401,7 +401,7 @@ public class GameScene : MonoBehaviour
         }
 
 
-        bool showAd = Advertisement.IsReady("rewardedVideo") && m_currentScore < (m_currentLevel / 2) && m_currentIncentifiedAdsTime <= 0 && m_currentLevel > 50;
+        bool showAd = Advertisement.IsReady("rewardedVideo") && m_currentScore < (m_currentLevel / 2) && m_currentIncentivizedAdsTime <= 0 && m_currentLevel > 50;
 
         LeanTween.delayedCall(2.0f, SetupLevel);
 
