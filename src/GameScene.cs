@@ -909,9 +909,9 @@ public class GameScene : MonoBehaviour
         ZAudioMgr.Instance.PlaySFX(m_audioButton);
     }
 
-    public void AddCoins(int index)
+    public void AddCoins(int count)
     {
-        m_currentHits += index;
+        m_currentHits += count;
 
         PlayerPrefs.SetInt("Hit", m_currentHits);
         m_textHit.text = m_currentHits + " Eagles Down";
@@ -945,11 +945,11 @@ public class GameScene : MonoBehaviour
         }
     }
 
-    public void UseBird(int count)
+    public void UseBird(int index)
     {
-        if(PlayerPrefs.GetInt("birdbought" + count) > 0)
+        if(PlayerPrefs.GetInt("birdbought" + index) > 0)
         {
-            m_currentBird = count;
+            m_currentBird = index;
             m_objectShop.SetActive(false);
 
             PlayerPrefs.SetInt("currentBird", m_currentBird);
@@ -957,19 +957,19 @@ public class GameScene : MonoBehaviour
         }
         else
         {
-            BuyBird(count);
+            BuyBird(index);
             ZAudioMgr.Instance.PlaySFX(m_audioButton);
         }
     }
 
-    public void BuyBird(int count)
+    public void BuyBird(int index)
     {
         if (m_currentHits >= 1500)
         {
             m_currentHits -= 1500;
 
             PlayerPrefs.SetInt("Hit", m_currentHits);
-            PlayerPrefs.SetInt("birdbought" + count, 1);
+            PlayerPrefs.SetInt("birdbought" + index, 1);
 
             m_textHit.text = m_currentHits + " Eagles Down";
             m_textHit2.text = m_currentHits + " Eagles Down";
