@@ -45,7 +45,7 @@ public class Bird : MonoBehaviour
 				GameObject arrow = coll.gameObject;
 				LeanTween.delayedCall(0.03f, () => HitRoutine(arrow));
 				GameScene.instance.Hit(transform.position);
-				m_objectArrow = (GameObject) coll.gameObject;
+				m_objectArrow = coll.gameObject;
 				
 				// chance is 0..99. 61-99 (39%) gives a zigzag Run. 46-60 (15%) gives a high swoop.
 				// 26-45 (20%) gives a low swoop. 0-25 (26%) gives a straight run.
