@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The jobs of the game itself, played through the example's scene.
+/// Play of the game itself, through the example's scene.
 /// </summary>
 public class GameTests
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The jobs that reach the services: shop, store, links, leaderboards, ads and popups.
+/// Play that reaches the services: shop, store, links, leaderboards, ads and popups.
 /// </summary>
 public class ServiceTests
 {
