@@ -87,6 +87,9 @@ public class GameTests
             played.Do("down 100 170", "up 100 173", "wait 0.3");
             Assert.Contains("Score: 1\n", played.Screen);
             Assert.Equal(MTCHAR_STATES.DIE, bird.m_currentState);
+            // The arrow that passed the dead bird would go on to hit an eagle.
+            foreach (Transform flying in Played.Scene.m_objectRootArrows.transform.m_children)
+                flying.gameObject.SetActive(false);
 
             float y = bird.transform.position.y, turn = bird.transform.eulerAngles.z;
             played.Do("wait 2");
